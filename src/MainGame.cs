@@ -5,7 +5,6 @@ using FroggerLike.entities;
 using FroggerLike.entities.custom;
 using FroggerLike.managers;
 using FroggerLike.tools;
-using FroggerLike.config;
 using FroggerLike.menus;
 
 using Microsoft.Xna.Framework;
@@ -237,12 +236,9 @@ namespace FroggerLike
             base.Initialize();
 		}
 
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
-            if (unloadAllContent == true)
-            {
-                content.Unload();
-            }
+            content.Unload();
         }
     #endregion
 

@@ -184,16 +184,16 @@ namespace FroggerLike.managers
             }
 
             this.menus.Add(new GameMenu(this.Game, "gfx/back_mainMenu"));
-            this.game.Components.Add(this.menus[(int)menuType.gameMenu2]);
+            this.game.Components.Add(this.menus[(int)menuType.running]);
 
             this.menus.Add(new PauseMenu(this.Game, "gfx/back_mainMenu"));
-            this.game.Components.Add(this.menus[(int)menuType.pause]);
+            this.game.Components.Add(this.menus[(int)menuType.pauseMenu]);
 
             this.menus.Add(new AboutMenu(this.Game, "gfx/back_mainMenu"));
-            this.game.Components.Add(this.menus[(int)menuType.about]);
+            this.game.Components.Add(this.menus[(int)menuType.aboutMenu]);
 
             this.menus.Add(new QuitMenu(this.Game, "gfx/back_mainMenu"));
-            this.game.Components.Add(this.menus[(int)menuType.quit]);
+            this.game.Components.Add(this.menus[(int)menuType.exitMenu]);
 
             this.menus.Add(new GameOverMenu(this.Game, "gfx/back_mainMenu"));
             this.game.Components.Add(this.menus[(int)menuType.gameOver]);

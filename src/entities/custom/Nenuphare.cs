@@ -1,4 +1,3 @@
-using FroggerLike.config;
 
 using System;
 

@@ -1,4 +1,3 @@
-using FroggerLike.config;
 using FroggerLike.tools;
 using FroggerLike.entities.custom;
 
