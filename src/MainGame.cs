@@ -189,6 +189,8 @@ namespace FroggerLike
             lastSteps = new List<double?>();
             deadFrog = new List<WorldEntity>();
 
+            spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
+
             // A single dead-frog sprite is added to the list twice, so deadFrog[0] and deadFrog[1]
             // are the same object and hiding either hides it.
             WorldEntity deadFrogTmp = new WorldEntity(this, "gfx/sprites/sprite_frog_dead");
@@ -197,7 +199,6 @@ namespace FroggerLike
             Components.Add((IGameComponent)deadFrogTmp);
             deadFrog.Add(deadFrogTmp);
 
-            spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
             envMgr = new EnvironmentManager(this);
             envMgr.GenerateEnvElements();
             eMgr = new EntityManager(this);
