@@ -58,6 +58,26 @@ namespace FroggerLike.Tests
         }
 
         [Fact]
+        public void DeadFrogShowsThroughTheScorePanel()
+        {
+            StartGame(1);
+            // Under the panel and the marker, below the panel's text.
+            Color before = DrawnPixel(110, 692);
+
+            RunOver(0);
+            Game.RunOneFrame();
+
+            Assert.NotEqual(before, DrawnPixel(110, 692));
+        }
+
+        private Color DrawnPixel(int x, int y)
+        {
+            Color[] pixel = new Color[1];
+            Game.GraphicsDevice.GetBackBufferData(new Rectangle(x, y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        [Fact]
         public void GameStartedFromTheQuitMenuDrawsTheDeadFrog()
         {
             Game.SetMenu(menuType.exitMenu);
