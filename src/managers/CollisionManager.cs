@@ -73,6 +73,8 @@ namespace FroggerLike.managers
                             myFrog.Status = status.dead;
 
                             // on affiche la grenouille sur le bord de la fenêtre pour indiquer le status mort
+                            Game.DeadFrog[myFrog.IndexPlayer - 1].DimX = 120;
+                            Game.DeadFrog[myFrog.IndexPlayer - 1].DimY = 52;
                             if (myFrog.IndexPlayer == 1)
                             {
                                 // The death marker uses the zero-based index: player 1 in the
@@ -83,8 +85,6 @@ namespace FroggerLike.managers
                             {
                                 Game.DeadFrog[myFrog.IndexPlayer - 1].SetPosition(new Vector2(game.Graphics.PreferredBackBufferWidth - Game.DeadFrog[myFrog.IndexPlayer - 1].DimX, game.Graphics.PreferredBackBufferHeight - Game.DeadFrog[myFrog.IndexPlayer - 1].DimY));
                             }
-                            Game.DeadFrog[myFrog.IndexPlayer - 1].DimX = 120;
-                            Game.DeadFrog[myFrog.IndexPlayer - 1].DimY = 52;
                             Game.DeadFrog[myFrog.IndexPlayer - 1].DrawOrder = 5;
                             Game.DeadFrog[myFrog.IndexPlayer - 1].Visible = true;
 

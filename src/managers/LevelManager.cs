@@ -167,7 +167,7 @@ namespace FroggerLike.managers
             int tempType = 0;
             bool levelToLoad = false;
 
-            XmlTextReader reader = new XmlTextReader(myXMLFile);
+            using XmlTextReader reader = new XmlTextReader(myXMLFile);
             // A default manager so tFlowMgr is never null; it is only added to a list after a
             // road, trunk or nenu element replaces it.
             FlowManager tFlowMgr = new FlowManager(Game, "gfx/sprites/sprite_f40");

@@ -106,6 +106,16 @@ namespace FroggerLike.Tests
             Assert.Equal(Cell(2, 6) + new Vector2(8, 0), Frog(0).Position);
             Assert.Equal(new Vector2(408, 100), trunk.Position);
             Assert.Equal(gameState.running, Game.GameState);
+
+            // Going left, a trunk carries its rider near the right edge and holds it at the left one.
+            Transport leftTrunk = (Transport)Game.EnvMgr.FlowMgrs[2].MyEntities[0];
+            leftTrunk.TransportedEntities.Add(Frog(0));
+            foreach (var (x, expected) in new[] { (912f, 904f), (5f, 5f) })
+            {
+                Frog(0).SetPosition(new Vector2(x, 210));
+                leftTrunk.MoveX(100, 0, directionObject.left);
+                Assert.Equal(expected, Frog(0).Position.X);
+            }
         }
 
         [Fact]

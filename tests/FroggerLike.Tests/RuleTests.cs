@@ -58,6 +58,13 @@ namespace FroggerLike.Tests
             Assert.False(pad.IsUp);
             Game.EnvMgr.AnimateNenu(At(pad.TimeUp + 1000 + pad.TimeDown + 500));
             Assert.True(pad.IsUp);
+
+            // A pad that starts down is not drawn either.
+            for (int i = 0; i < 20; i++)
+            {
+                Nenuphare newPad = new Nenuphare(Game, "gfx/sprites/sprite_nenu");
+                Assert.Equal(newPad.IsUp, newPad.Visible);
+            }
         }
 
         [Fact]

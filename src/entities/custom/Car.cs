@@ -31,9 +31,9 @@ namespace FroggerLike.entities.custom
             }
             if (myDirection == directionObject.right)
             {
-                // Going right, the car is removed once it passes LimitX, which is measured from
-                // the scaled texture width.
-                if (Position.X <= LimitX)
+                // Going right, the car is removed once it passes LimitX + DimX, fully off the
+                // right edge.
+                if (Position.X <= LimitX + DimX)
                 {
                     Position = new Vector2(Position.X + Speed * x, Position.Y);
                 }

@@ -82,7 +82,7 @@ namespace FroggerLike.entities.custom
                     EntityTexture = Game.Content.Load<Texture2D>("gfx/sprites/sprite_frog1_l");
                     // Near the left edge the frog snaps to x = 0 instead of stepping off the
                     // screen.
-                    if (Position.X >= DimX)
+                    if (Position.X >= stepLength)
                     {
                         this.SetPosition(new Vector2(Position.X - stepLength, Position.Y));
                     }
@@ -151,7 +151,7 @@ namespace FroggerLike.entities.custom
                     // Sprite names include the player number, for example sprite_frog2_l for
                     // player 2.
                     EntityTexture = Game.Content.Load<Texture2D>("gfx/sprites/sprite_frog" + indexPlayer + "_l");
-                    if (Position.X >= DimX)
+                    if (Position.X >= stepLength)
                     {
                         this.SetPosition(new Vector2(Position.X - stepLength, Position.Y));
                     }

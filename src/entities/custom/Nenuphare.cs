@@ -54,9 +54,9 @@ namespace FroggerLike.entities.custom
 
             // Next(1, 3) returns 1 or 2, so each pad starts up or down with even odds.
             if (new Random().Next(1, 3) == 1) //if 1 then UP else DOWN
-                IsUp = true;
+                ChangeState(true);
             else
-                IsUp = false;
+                ChangeState(false);
 
             IsCollidable = true;
             // The fixed seed 5 gives the same value every time, so every pad stays up for the same

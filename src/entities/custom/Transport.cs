@@ -58,7 +58,7 @@ namespace FroggerLike.entities.custom
 					{
                         // A rider moves along only while its new X stays within the screen;
                         // otherwise it is held in place.
-                        if ((entities.Position.X + (Speed * x) > 0) && (entities.Position.X + (Speed * x) <= entities.LimitX))
+                        if ((entities.Position.X - (Speed * x) > 0) && (entities.Position.X - (Speed * x) <= entities.LimitX))
                         {
                             entities.SetPosition(new Vector2(entities.Position.X - (Speed*x),entities.Position.Y));
                         }
