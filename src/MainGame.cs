@@ -196,7 +196,7 @@ namespace FroggerLike
             WorldEntity deadFrogTmp = new WorldEntity(this, "gfx/sprites/sprite_frog_dead");
             deadFrogTmp.Visible = false;
             deadFrog.Add(deadFrogTmp);
-            Components.Add((IGameComponent)deadFrogTmp);
+            Components.Add(deadFrogTmp);
             deadFrog.Add(deadFrogTmp);
 
             envMgr = new EnvironmentManager(this);
@@ -206,23 +206,23 @@ namespace FroggerLike
             {
                 // Row 700/50-1 = 13 and column 933/2/75 = 6 with integer division, so one player
                 // starts centred on the bottom row.
-                eMgr.GenerateFrog((int)Graphics.PreferredBackBufferHeight / HeightElement - 1, (int)Graphics.PreferredBackBufferWidth / 2 / WidthElement, 1);
+                eMgr.GenerateFrog(Graphics.PreferredBackBufferHeight / HeightElement - 1, Graphics.PreferredBackBufferWidth / 2 / WidthElement, 1);
                 lastSteps.Add(0);
             }
             else
             {
                 // With two players the frogs start two columns either side of the centre: columns
                 // 4 and 8.
-                eMgr.GenerateFrog((int)Graphics.PreferredBackBufferHeight / HeightElement - 1, (int)Graphics.PreferredBackBufferWidth / 2 / WidthElement - 2, 1);
+                eMgr.GenerateFrog(Graphics.PreferredBackBufferHeight / HeightElement - 1, Graphics.PreferredBackBufferWidth / 2 / WidthElement - 2, 1);
                 lastSteps.Add(0);
-                eMgr.GenerateFrog((int)Graphics.PreferredBackBufferHeight / HeightElement - 1, (int)Graphics.PreferredBackBufferWidth / 2 / WidthElement + 2, 2);
+                eMgr.GenerateFrog(Graphics.PreferredBackBufferHeight / HeightElement - 1, Graphics.PreferredBackBufferWidth / 2 / WidthElement + 2, 2);
                 // Player two's slot starts at 1 ms rather than 0; either way the first hop is
                 // allowed once 150 ms have passed.
                 lastSteps.Add(1);
             }
 			fpsMgr = new FPSManager(this, Graphics.GraphicsDevice);
             fpsMgr.DrawOrder = 100;
-            Components.Add((IGameComponent)fpsMgr);
+            Components.Add(fpsMgr);
             colMgr = new CollisionManager(this);
             menuMgr = new MenuManager(this, hideMainMenu);
             lvlMgr = new LevelManager(this, envMgr, eMgr, level);
@@ -230,7 +230,7 @@ namespace FroggerLike
             envMgr.ColMgr = colMgr;
             // The GameLogicManager always gets 2 here, whatever nbPlayers is.
             gameLogicMgr = new GameLogicManager(this, 2);
-            Components.Add((IGameComponent)gameLogicMgr);
+            Components.Add(gameLogicMgr);
             // Cleared after the MenuManager has been built with the old value, so a level jump
             // that set it to true still reaches that constructor.
             hideMainMenu = false;

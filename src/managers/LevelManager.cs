@@ -356,10 +356,10 @@ namespace FroggerLike.managers
                                         tRiver.DirectionObj = dirRiver;
 
                                         tRiver.SetPosition(new Vector2((i * tRiver.DimX) - 15, yPosRiver * game.HeightElement));
-                                        envMgr.MyEnvElements.Add((WorldEntity)tRiver);
+                                        envMgr.MyEnvElements.Add(tRiver);
                                         // The strips go into both lists: the first draws them, the
                                         // second moves them and tests them for collisions.
-                                        envMgr.riverFlow.Add((WorldEntity)tRiver);
+                                        envMgr.riverFlow.Add(tRiver);
                                     }
                                     tempType = -3;
                                 }

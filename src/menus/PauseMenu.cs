@@ -14,7 +14,7 @@ namespace FroggerLike.menus
 
             foreach (MenuOptions tmpOption in this.MenuOptions)
             {
-                Game.Components.Add((IGameComponent)tmpOption);
+                Game.Components.Add(tmpOption);
             }
         }
 

@@ -233,8 +233,8 @@ namespace FroggerLike.entities.custom
             this.Speed = 0.4f;
             this.Position = new Vector2(Graphics.PreferredBackBufferWidth - DimX, Graphics.PreferredBackBufferHeight - DimY);
             this.DrawOrder = 10;
-            this.LimitX = (int)(Graphics.PreferredBackBufferWidth - (float)EntityTexture.Width * Ratio);
-            this.LimitY = (int)(Graphics.PreferredBackBufferHeight - (float)EntityTexture.Height * Ratio);
+            this.LimitX = (int)(Graphics.PreferredBackBufferWidth - EntityTexture.Width * Ratio);
+            this.LimitY = (int)(Graphics.PreferredBackBufferHeight - EntityTexture.Height * Ratio);
         }
     }
 }
