@@ -322,7 +322,7 @@ namespace FroggerLike
             Keys[] tmpKeys = Keyboard.GetState().GetPressedKeys();
             if (tmpKeys.Length != 0)
             {
-                lastKey = Keyboard.GetState().GetPressedKeys()[0];
+                lastKey = tmpKeys[0];
                 menuSelected = false;
             }
 

@@ -113,8 +113,6 @@ namespace FroggerLike.managers
         /// </summary>
         public void ClearEntities()
         {
-            List<MovableEntity> deleteMyTouppesList = new List<MovableEntity>(); // Tableau de suppresion des destroyed
-
             foreach (FlowManager flwMgr in flowMgrs)
             {
                 flwMgr.ClearAllEntities();

@@ -212,18 +212,15 @@ namespace FroggerLike.managers
 
         private void moveRiver(GameTime gameTime)
         {
-            float yPos;
             foreach (MovableEntity tempRiver in riverFlow)
             {
                 tempRiver.MoveX(gameTime.ElapsedGameTime.Milliseconds, 0.05f, tempRiver.DirectionObj);
 
-                // A strip that has passed its right limit moves back to about -997, one strip
+                // A strip that has passed its right limit moves back to -997, one strip
                 // width to the left, so the three strips loop.
                 if (tempRiver.Position.X >= tempRiver.LimitX - 3)
                 {
-                    yPos = tempRiver.Position.Y;
-
-                    tempRiver.SetPosition(new Vector2(-(998 - 1), yPos));
+                    tempRiver.SetPosition(new Vector2(-997, tempRiver.Position.Y));
                 }
             }
         }
@@ -246,8 +243,6 @@ namespace FroggerLike.managers
                 {
                     foreach (Nenuphare tempNenu in tempFlowMgr.MyEntities)
                     {
-                        // This Random is never read.
-                        Random tempRandTime = new Random();
                         double tempActualTime = gameTime.TotalGameTime.TotalMilliseconds;
 
                         if (tempNenu.IsUp)

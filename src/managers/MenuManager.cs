@@ -114,8 +114,8 @@ namespace FroggerLike.managers
         {
             // The gameState value is used as an index into the menu list, so the two enums'
             // ordering has to match the menus list.
-            int res = (int)gameState;
-            this.menus[res].MenuValideSelect(this.menus[res].MenuSelect);
+            var chosen = this.menus[(int)gameState];
+            chosen.MenuValideSelect(chosen.MenuSelect);
         }
 
         /// <summary>
@@ -124,8 +124,7 @@ namespace FroggerLike.managers
         /// <param name="gameState"></param>
         public void SelectDown(gameState gameState)
         {
-            int res = (int)gameState;
-            var chosen = this.menus[res];
+            var chosen = this.menus[(int)gameState];
             // May go past the last option; MenuChangeSelect clamps it back.
             chosen.MenuSelect = chosen.MenuSelect + 1;
             changeSelect(chosen);
@@ -136,8 +135,7 @@ namespace FroggerLike.managers
         /// <param name="gameState"></param>
         public void SelectUp(gameState gameState)
         {
-            int res = (int)gameState;
-            var chosen = this.menus[res];
+            var chosen = this.menus[(int)gameState];
             // May go below zero; MenuChangeSelect clamps it to 0.
             chosen.MenuSelect = chosen.MenuSelect - 1;
             changeSelect(chosen);

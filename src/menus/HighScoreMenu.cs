@@ -19,8 +19,7 @@ namespace FroggerLike.menus
         /// <param name="selectedOption"></param>
         public override void MenuValideSelect(int selectedOption)
         {
-            int res = selectedOption;
-            switch (res)
+            switch (selectedOption)
             {
                 case 0:
                     Console.WriteLine("--- HighScore - option 1 selected - Main Menu");
