@@ -228,8 +228,8 @@ namespace FroggerLike
             lvlMgr = new LevelManager(this, envMgr, eMgr, level);
             eMgr.ColMgr = colMgr;
             envMgr.ColMgr = colMgr;
-            // The GameLogicManager always gets 2 here, whatever nbPlayers is.
-            gameLogicMgr = new GameLogicManager(this, 2);
+            // The GameLogicManager always gets nbMaxPlayers here, whatever nbPlayers is.
+            gameLogicMgr = new GameLogicManager(this, nbMaxPlayers);
             Components.Add(gameLogicMgr);
             // Cleared after the MenuManager has been built with the old value, so a level jump
             // that set it to true still reaches that constructor.

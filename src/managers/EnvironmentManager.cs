@@ -148,8 +148,8 @@ namespace FroggerLike.managers
             for (int i = 0; i <= 12; i++)
             {
                 WorldEntity tEnvGrass = new WorldEntity(this.game, "gfx/tiles/tile_grass");
-                tEnvGrass.DimX = 75;
-                tEnvGrass.DimY = 50;
+                tEnvGrass.DimX = game.WidthElement;
+                tEnvGrass.DimY = game.HeightElement;
                 tEnvGrass.DrawOrder = 2;
 
                 tEnvGrass.SetPosition(new Vector2(i * tEnvGrass.DimX, yPosition * game.HeightElement));

@@ -265,8 +265,8 @@ namespace FroggerLike.managers
                                     {
                                         // Road top tiles
                                         WorldEntity tRoadTop = new WorldEntity(this.game, "gfx/tiles/tile_road_top");
-                                        tRoadTop.DimX = 75;
-                                        tRoadTop.DimY = 50;
+                                        tRoadTop.DimX = game.WidthElement;
+                                        tRoadTop.DimY = game.HeightElement;
                                         tRoadTop.DrawOrder = 2;
 
                                         tRoadTop.SetPosition(new Vector2(i * tRoadTop.DimX, yPosRoad * game.HeightElement));
@@ -276,8 +276,8 @@ namespace FroggerLike.managers
                                     {
                                         // Road Bottom Tiles
                                         WorldEntity tRoadBottom = new WorldEntity(this.game, "gfx/tiles/tile_road_bottom");
-                                        tRoadBottom.DimX = 75;
-                                        tRoadBottom.DimY = 50;
+                                        tRoadBottom.DimX = game.WidthElement;
+                                        tRoadBottom.DimY = game.HeightElement;
                                         tRoadBottom.DrawOrder = 2;
 
                                         // The bottom half of the road is placed one row below y,
@@ -303,8 +303,8 @@ namespace FroggerLike.managers
                                     for (int i = 0; i <= 12; i++)
                                     {
                                         WorldEntity tWaterTop = new WorldEntity(this.game, "gfx/tiles/tile_water_border_top");
-                                        tWaterTop.DimX = 75;
-                                        tWaterTop.DimY = 50;
+                                        tWaterTop.DimX = game.WidthElement;
+                                        tWaterTop.DimY = game.HeightElement;
                                         tWaterTop.DrawOrder = 2;
 
                                         tWaterTop.SetPosition(new Vector2(i * tWaterTop.DimX, yPosTop * game.HeightElement));
@@ -345,7 +345,7 @@ namespace FroggerLike.managers
                                         MovableEntity tRiver = new MovableEntity(this.game, "gfx/move_river");
 
                                         tRiver.DimX = 1000;
-                                        tRiver.DimY = 50;
+                                        tRiver.DimY = game.HeightElement;
                                         tRiver.DrawOrder = 2;
 
                                         // The river counts as a hazard: a frog hit by it dies
@@ -377,8 +377,8 @@ namespace FroggerLike.managers
                                     for (int i = 0; i <= 12; i++)
                                     {
                                         WorldEntity tWaterBottom = new WorldEntity(this.game, "gfx/tiles/tile_water_border");
-                                        tWaterBottom.DimX = 75;
-                                        tWaterBottom.DimY = 50;
+                                        tWaterBottom.DimX = game.WidthElement;
+                                        tWaterBottom.DimY = game.HeightElement;
                                         tWaterBottom.DrawOrder = 2;
 
                                         tWaterBottom.SetPosition(new Vector2(i * tWaterBottom.DimX, yPosBot * game.HeightElement));
