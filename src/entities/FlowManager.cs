@@ -92,11 +92,11 @@ namespace FroggerLike.entities
 
         public void GenerateAllTimed(GameTime gameTime)
         {
-            double gameTimeTotalSecond = gameTime.TotalGameTime.TotalMilliseconds;
+            double gameTimeTotalMillisecond = gameTime.TotalGameTime.TotalMilliseconds;
             // With a delay of 2000 and the last spawn at 5000 ms, the next one happens on the
             // first frame at or after 7000. At most one entity spawns per call, so a late frame
             // does not catch up.
-            if (!lastGenMillisecond.HasValue || lastGenMillisecond + delayGeneration <= gameTimeTotalSecond)
+            if (!lastGenMillisecond.HasValue || lastGenMillisecond + delayGeneration <= gameTimeTotalMillisecond)
             {
                 lastGenMillisecond = gameTime.TotalGameTime.TotalMilliseconds;
                 generateEntity();

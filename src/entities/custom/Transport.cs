@@ -54,13 +54,13 @@ namespace FroggerLike.entities.custom
 				{
                     Position = new Vector2(Position.X - (Speed * x), Position.Y);
 										
-					foreach (Frog entities in this.transportedEntities)
+					foreach (Frog rider in this.transportedEntities)
 					{
                         // A rider moves along only while its new X stays within the screen;
                         // otherwise it is held in place.
-                        if ((entities.Position.X - (Speed * x) > 0) && (entities.Position.X - (Speed * x) <= entities.LimitX))
+                        if ((rider.Position.X - (Speed * x) > 0) && (rider.Position.X - (Speed * x) <= rider.LimitX))
                         {
-                            entities.SetPosition(new Vector2(entities.Position.X - (Speed*x),entities.Position.Y));
+                            rider.SetPosition(new Vector2(rider.Position.X - (Speed*x),rider.Position.Y));
                         }
                         else
                         {
@@ -68,10 +68,10 @@ namespace FroggerLike.entities.custom
                             // edge. If it is not in the river flow, it snaps to X = 0.
                             if(Position.X <= (-DimX)-1)
                             {
-                                entities.IsOnTransport = false;
+                                rider.IsOnTransport = false;
 
-                                if(!Game.EnvMgr.riverFlow.Contains(entities))
-                                    entities.SetPosition(new Vector2(0,entities.Position.Y));
+                                if(!Game.EnvMgr.riverFlow.Contains(rider))
+                                    rider.SetPosition(new Vector2(0,rider.Position.Y));
                             }
                         }
 					}
@@ -90,20 +90,20 @@ namespace FroggerLike.entities.custom
 					Position = new Vector2(Position.X + (Speed * x), Position.Y);
 					
 					
-					foreach (Frog entities in this.transportedEntities)
+					foreach (Frog rider in this.transportedEntities)
 					{
                         // Same screen check as the left branch, with 0 included.
-                        if ((entities.Position.X + (Speed * x) >= 0) && (entities.Position.X + (Speed * x) <= entities.LimitX))
+                        if ((rider.Position.X + (Speed * x) >= 0) && (rider.Position.X + (Speed * x) <= rider.LimitX))
                         {
-                            entities.SetPosition(new Vector2(entities.Position.X + (Speed*x),entities.Position.Y));
+                            rider.SetPosition(new Vector2(rider.Position.X + (Speed*x),rider.Position.Y));
                         }
                         else
                         {
                             // Released once the platform's left edge is at least one rider width
                             // past the rider, meaning the rider no longer overlaps it.
-                            if(Position.X - entities.Position.X >= entities.DimX)
+                            if(Position.X - rider.Position.X >= rider.DimX)
                             {
-                                entities.IsOnTransport = false;
+                                rider.IsOnTransport = false;
                             }
                                 
                         }
