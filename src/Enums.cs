@@ -1,8 +1,5 @@
 namespace FroggerLike
 {
-    /// <summary>
-    /// pauseMenu is also the state used while the game-over menu is shown.
-    /// </summary>
     public enum gameState { mainMenu, running, pauseMenu, aboutMenu, exitMenu, gameOver, highScore, loseLife };
 
     public enum menuType { gameMenu, running, pauseMenu, aboutMenu, exitMenu, gameOver, highScore };

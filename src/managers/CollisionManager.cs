@@ -162,8 +162,8 @@ namespace FroggerLike.managers
         }
 
         /// <summary>
-        /// Edges count as contact. Horizontally, an entity at x 100 with width 62 touches a frog 40
-        /// wide at any x from 60 to 162. Vertically, only the frog's top must lie between the
+        /// Edges count as contact. Horizontally, an entity at x 100 with width 62 touches a frog 30
+        /// wide at any x from 70 to 162. Vertically, only the frog's top must lie between the
         /// entity's top and bottom.
         /// </summary>
         public bool checkPositionCollide(Frog myFrog, WorldEntity myEnt)

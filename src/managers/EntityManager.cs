@@ -92,8 +92,8 @@ namespace FroggerLike.managers
             
             int incX, incY;
 
-            // Centres the sprite inside its cell: with HeightElement 52 and DimY 40 the offset is
-            // 6 on both axes.
+            // Centres the sprite inside its cell: with HeightElement 50 and DimY 30 the offset is
+            // 10 on both axes.
             incY = (game.HeightElement - newFrog.DimY) / 2;
             incX = (game.HeightElement - newFrog.DimY) / 2;
 

@@ -25,7 +25,7 @@ namespace FroggerLike.managers
         /// </summary>
         private MainGame game;
         /// <summary>
-        /// Shorcut to graphics, used to access the resolution.
+        /// Shortcut to graphics, used to access the resolution.
         /// </summary>
         private GraphicsDeviceManager graphics;
         /// <summary>
@@ -33,7 +33,7 @@ namespace FroggerLike.managers
         /// </summary>
         private ContentManager content;
         /// <summary>
-        /// SpeitBatch to draw all objects in the managers.
+        /// SpriteBatch to draw all objects in the managers.
         /// </summary>
         private SpriteBatch spriteBatch;
         /// <summary>
